@@ -1,0 +1,39 @@
+using UnityEngine;
+
+public class camerasetting : MonoBehaviour {
+
+	// Use this for initialization
+	void Awake () {
+		x = false;
+		Up.SetActive (false);
+		down.SetActive (false);
+		left.SetActive (false);
+		right.SetActive (false);
+	
+	}
+	/// <summary>
+	/// Awake sets x false, so the first SetOn call keeps the four buttons hidden; they first appear
+	/// on the second call.
+	/// </summary>
+	bool x;
+	public GameObject Up, down, left, right;
+	public void SetOn()
+	{
+	
+		if (x ) {
+			Up.SetActive (true);
+			down.SetActive (true);
+			left.SetActive (true);
+			right.SetActive (true);
+
+		}
+		else if(!x)
+		{
+			Up.SetActive (false);
+			down.SetActive (false);
+			left.SetActive (false);
+			right.SetActive (false);
+		}
+		x = !x;
+	}
+}
