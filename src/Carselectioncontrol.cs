@@ -34,7 +34,17 @@ public class Carselectioncontrol : MonoBehaviour {
 		NoNetworkPanel.SetActive (false);
 		CoinInefficient.SetActive (false);
 	}
+	/// <summary>
+	/// The top-up panel's button: without a network it opens NoNetworkPanel, else it shows an ad.
+	/// </summary>
 	public void ShowAds(){
+		AddPanel.SetActive (false);
+		if (Application.internetReachability == NetworkReachability.NotReachable) {
+			NoNetworkPanel.SetActive (true);
+		} else {
+			GoogleMobileAdsScript.Instance.ShowInterstitial ();
+			GoogleMobileAdsScript.Instance.RequestInterstitial ();
+		}
 	}
 	/// <summary>
 	/// Buys the selected car at a fixed price per car: Car2 800, Car3 1000, Car4 1200, Car5 800,
@@ -250,8 +260,8 @@ public class Carselectioncontrol : MonoBehaviour {
 			// '3' needs more than 900 coins and becomes '4'.
 			if (tempval < 9) {
 				tempval++;
-				// Rebuilds the string with only the engine digit replaced.
-				string newdata = tempval.ToString () + buffer [1].ToString () + buffer [2].ToString () + buffer [3].ToString ();
+				// Rebuilds the string with only the engine digit replaced, keeping the ownership flag.
+				string newdata = tempval.ToString () + buffer [1].ToString () + buffer [2].ToString () + buffer [3].ToString () + buffer [4].ToString ();
 				PlayerPrefs.SetString (carname, newdata);
 				Enginelevel.text = tempval.ToString ();
 			}
@@ -325,7 +335,7 @@ public class Carselectioncontrol : MonoBehaviour {
 			if (tempval < 9) {
 				tempval++;
 				// Only the suspension digit is replaced.
-				string newdata = buffer [0].ToString () + tempval.ToString () + buffer [2].ToString () + buffer [3].ToString ();
+				string newdata = buffer [0].ToString () + tempval.ToString () + buffer [2].ToString () + buffer [3].ToString () + buffer [4].ToString ();
 				PlayerPrefs.SetString (carname, newdata);
 				Suspensionlevel.text = tempval.ToString ();
 			}
@@ -399,7 +409,7 @@ public class Carselectioncontrol : MonoBehaviour {
 			if (tempval < 9) {
 				tempval++;
 				// Only the body digit is replaced.
-				string newdata = buffer [0].ToString () + buffer [1].ToString () + tempval.ToString () + buffer [3].ToString ();
+				string newdata = buffer [0].ToString () + buffer [1].ToString () + tempval.ToString () + buffer [3].ToString () + buffer [4].ToString ();
 				PlayerPrefs.SetString (carname, newdata);
 				Bodylevel.text = tempval.ToString ();
 			}
@@ -473,7 +483,7 @@ public class Carselectioncontrol : MonoBehaviour {
 			if (tempval <9) {
 				tempval++;
 				// Only the stability digit is replaced.
-				string newdata = buffer [0].ToString () + buffer [1].ToString () + buffer [2].ToString () + tempval.ToString ();
+				string newdata = buffer [0].ToString () + buffer [1].ToString () + buffer [2].ToString () + tempval.ToString () + buffer [4].ToString ();
 				PlayerPrefs.SetString (carname, newdata);
 				StabilityLevel.text = tempval.ToString ();
 			}

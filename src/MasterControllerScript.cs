@@ -88,7 +88,8 @@ public class MasterControllerScript : MonoBehaviour {
 
 	void Start (){
 		// First run is detected by the missing "Car1" key, and every default is written once.
-		// carController reads only the first digit of each car string as that car's stat level.
+		// carController reads the first four digits of each car string as that car's engine,
+		// suspension, body and stability levels.
 		if (!PlayerPrefs.HasKey ("Car1")) {
 			PlayerPrefs.SetString ("Car1", "11110");
 			PlayerPrefs.SetString ("Car2", "11111");
@@ -289,6 +290,7 @@ public class MasterControllerScript : MonoBehaviour {
 		// The offset skips the menu and selection scenery, so levelplay 3 shows Levels[4].
 		// levelplay must stay below Levels.Length - 1.
 		Levels [levelplay+1].SetActive (true);
+		LoadingScreen.SetActive (false);
 		miniController.SetActive (true);
 		ControlButton.SetActive (true);
 		Camera.main.GetComponent<smoothfollow2d>().offset = new Vector3 (1.1f, 0.2f, 0f);

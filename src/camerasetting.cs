@@ -4,7 +4,7 @@ public class camerasetting : MonoBehaviour {
 
 	// Use this for initialization
 	void Awake () {
-		x = false;
+		x = true;
 		Up.SetActive (false);
 		down.SetActive (false);
 		left.SetActive (false);
@@ -12,8 +12,7 @@ public class camerasetting : MonoBehaviour {
 	
 	}
 	/// <summary>
-	/// Awake sets x false, so the first SetOn call keeps the four buttons hidden; they first appear
-	/// on the second call.
+	/// Awake sets x true, so the first SetOn call shows the four buttons and the next hides them.
 	/// </summary>
 	bool x;
 	public GameObject Up, down, left, right;

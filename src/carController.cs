@@ -42,7 +42,8 @@ public class carController : MonoBehaviour {
 		print (PlayerPrefs.GetInt ("SelectedCar"));
 		int a;
 		// SelectedCar is zero-based while the keys start at Car1, so index 2 reads "Car3". The
-		// saved string must be non-empty because chars[0] is read directly.
+		// saved string must have at least four characters because chars[0] to chars[3] are read
+		// directly.
 		string car = "Car" + (PlayerPrefs.GetInt ("SelectedCar") + 1).ToString();
 		string poster = PlayerPrefs.GetString (car).ToString();
 		char[] chars = poster.ToCharArray ();
@@ -71,7 +72,7 @@ public class carController : MonoBehaviour {
 			
 		}
 
-		access=int.TryParse(chars[0].ToString(),out a);
+		access=int.TryParse(chars[1].ToString(),out a);
 		if (access) {
 			JointSuspension2D suspensionjawbones = wheeljointtyre [0].suspension;
 			// Frequency is level + 2, so level 1 gives 3 on both wheel joints. This needs at least
@@ -83,7 +84,7 @@ public class carController : MonoBehaviour {
 			suspensionjawbones1.frequency = a + 2;
 			wheeljointtyre [1].suspension = suspensionjawbones1;
 		}
-		access=int.TryParse(chars[0].ToString(),out a);
+		access=int.TryParse(chars[2].ToString(),out a);
 		if (access) {
 			shocksjoint [0].frequency = 10;
 			foreach (FixedJoint2D getfix in Bodyjoints) {
@@ -110,7 +111,7 @@ public class carController : MonoBehaviour {
 					getfix.breakForce=350;
 			}
 		}
-		access=int.TryParse(chars[0].ToString(),out a);
+		access=int.TryParse(chars[3].ToString(),out a);
 		if (access) {
 			if (a == 1)
 				carRotationSpeed = 100;
