@@ -68,8 +68,10 @@ namespace UnityEngine {
 		static GameObject Copy (GameObject original, Transform parent) {
 			Dictionary<Object, Object> map = new Dictionary<Object, Object> ();
 			GameObject copy = Clone (original, parent, map);
-			foreach (KeyValuePair<Object, Object> pair in map)
-				for (Type type = pair.Key.GetType (); pair.Key is Component && !(pair.Key is Transform) && type != typeof (Component); type = type.BaseType)
+			foreach (KeyValuePair<Object, Object> pair in map) {
+				if (!(pair.Key is Component) || pair.Key is Transform)
+					continue;
+				for (Type type = pair.Key.GetType (); type != typeof (Component); type = type.BaseType)
 					foreach (FieldInfo field in type.GetFields (BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) {
 						object value = field.GetValue (pair.Key);
 						if (value is Object[] array) {
@@ -82,6 +84,7 @@ namespace UnityEngine {
 							value = map [obj];
 						field.SetValue (pair.Value, value);
 					}
+			}
 			return copy;
 		}
 		static GameObject Clone (GameObject original, Transform parent, Dictionary<Object, Object> map) {
@@ -122,10 +125,7 @@ namespace UnityEngine {
 			components.Add (component);
 			return component;
 		}
-		public bool activeSelf {
-			get { return active; }
-		}
-		public bool activeInHierarchy {
+		internal bool activeInHierarchy {
 			get { return active && (!transform.parent || transform.parent.gameObject.activeInHierarchy); }
 		}
 		public void SetActive (bool value) {
@@ -161,9 +161,6 @@ namespace UnityEngine {
 		}
 		public T GetComponent<T> () {
 			return gameObject.GetComponent<T> ();
-		}
-		public T[] GetComponents<T> () {
-			return gameObject.GetComponents<T> ();
 		}
 	}
 
@@ -249,7 +246,7 @@ namespace UnityEngine {
 					Send (script, "OnEnable");
 			}
 			foreach (Transform child in go.transform.children.ToList ())
-				if (child.gameObject.activeSelf)
+				if (child.gameObject.active)
 					Activate (child.gameObject);
 		}
 
