@@ -249,7 +249,7 @@ public static class Game {
 		car.AddComponent<PolygonCollider2D> ();
 		carController script = car.AddComponent<carController> ();
 		script.frontwheel = car.AddComponent<WheelJoint2D> ();
-		car.AddComponent<WheelJoint2D> ();
+		script.backwheel = car.AddComponent<WheelJoint2D> ();
 		car.AddComponent<SpringJoint2D> ();
 		for (int i = 0; i < 5; i++)
 			car.AddComponent<FixedJoint2D> ();

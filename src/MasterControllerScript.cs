@@ -72,7 +72,7 @@ public class MasterControllerScript : MonoBehaviour {
 		// Levels[0] is the main-menu scenery and Levels[1] the car-selection scenery; playable
 		// level n uses Levels[n + 1] (see levelloading).
 		Levels [0].SetActive (true);
-		Instantiate (DummyCarformain, Transformmainpoint.position, Transformmainpoint.rotation);
+		Instantiate (DummyCarformain, Transformmainpoint.position, Transformmainpoint.rotation).name = "Car";
 		Camera.main.GetComponent<smoothfollow2d>().offset = new Vector3(1.7f, 0.85f, 0f);
 		Camera.main.GetComponent<smoothfollow2d>().Ortha = 14f;
 	}
@@ -184,7 +184,7 @@ public class MasterControllerScript : MonoBehaviour {
 		Levels [0].SetActive (false);
 		Levels [1].SetActive (true);
 		Destroy (GameObject.Find ("Car"));
-		Instantiate (Cars[0], TransformLevelpoint.position, TransformLevelpoint.rotation);
+		Instantiate (Cars[0], TransformLevelpoint.position, TransformLevelpoint.rotation).name = "Car";
 		GameObject.Find ("Car").transform.GetChild (0).GetComponent<WheelJoint2D> ().enabled = false;
 		MainMenucontrol.SetActive (false);
 		CarSelection.SetActive (true);
@@ -212,7 +212,7 @@ public class MasterControllerScript : MonoBehaviour {
 			{
 				indexcar=0;
 			}
-			Instantiate (Cars[indexcar], TransformLevelpoint.position, TransformLevelpoint.rotation);
+			Instantiate (Cars[indexcar], TransformLevelpoint.position, TransformLevelpoint.rotation).name = "Car";
 			
 		}
 		else if(x==-1)
@@ -226,7 +226,7 @@ public class MasterControllerScript : MonoBehaviour {
 			{
 				indexcar=Cars.Length-1;
 			}
-			Instantiate (Cars[indexcar], TransformLevelpoint.position, TransformLevelpoint.rotation);
+			Instantiate (Cars[indexcar], TransformLevelpoint.position, TransformLevelpoint.rotation).name = "Car";
 			
 		}
 		PlayerPrefs.SetInt ("SelectedCar", indexcar);
@@ -239,7 +239,7 @@ public class MasterControllerScript : MonoBehaviour {
 		Camera.main.GetComponent<smoothfollow2d>().offset = new Vector3 (-0.12f, -0.09f, 0f);
 		Camera.main.GetComponent<smoothfollow2d>().Ortha = 5f;
 		Destroy (GameObject.Find ("Car"));
-		Instantiate (Cars [0], TransformLevelpoint);
+		Instantiate (Cars [indexcar], TransformLevelpoint).name = "Car";
 		MainMenucontrol.SetActive (false);
 		CarSelection.SetActive (true);
 		LevelmenuControl.SetActive (false);

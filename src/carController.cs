@@ -10,6 +10,7 @@ public class carController : MonoBehaviour {
 	public bool TractionFront=true;
 	public bool TractionBack=true;
 	public WheelJoint2D frontwheel;
+	public WheelJoint2D backwheel;
 
 	JointMotor2D motorFront;
 	JointMotor2D motorBack;
@@ -175,6 +176,7 @@ public class carController : MonoBehaviour {
 			{
 				motorBack.motorSpeed = speedF*-1f;
 				motorBack.maxMotorTorque = torqueF;
+				backwheel.motor = motorBack;
 			}
 		}
 		else if (Input.GetAxisRaw("Horizontal")<0||chekrev)
@@ -189,11 +191,13 @@ public class carController : MonoBehaviour {
 			{
 				motorBack.motorSpeed = speedB*-1f;
 				motorBack.maxMotorTorque = torqueB;
+				backwheel.motor = motorBack;
 			}
 		}
 		else 
 		{
 			frontwheel.useMotor = false;
+			backwheel.useMotor = false;
 		}
 
 		// Air control: torque applies only while both tyres are off the ground. Forward gives

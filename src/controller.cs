@@ -16,7 +16,7 @@ public class controller : MonoBehaviour {
 			carno = PlayerPrefs.GetInt ("SelectedCar");
 
 			// SelectedCar must be a valid index into playerprefab.
-			Instantiate(playerprefab [carno], Playerspawnpoint.transform.position, Playerspawnpoint.transform.rotation);
+			Instantiate(playerprefab [carno], Playerspawnpoint.transform.position, Playerspawnpoint.transform.rotation).name = "Car";
 		
 	}
 	void Start()
@@ -38,7 +38,7 @@ public class controller : MonoBehaviour {
 	{
 		Destroy (GameObject.Find ("Car"));
 		carno = PlayerPrefs.GetInt ("SelectedCar");
-			Instantiate(playerprefab [carno], Playerspawnpoint.transform.position, Playerspawnpoint.transform.rotation);
+			Instantiate(playerprefab [carno], Playerspawnpoint.transform.position, Playerspawnpoint.transform.rotation).name = "Car";
 		car = GameObject.FindGameObjectWithTag ("Player");
 		
 		

@@ -64,10 +64,11 @@ namespace UnityEngine {
 			return copy;
 		}
 		// Copies the hierarchy with its components and their field values; references inside the
-		// copy point at the copies.
+		// copy point at the copies. As in Unity, the copy is named after the original with "(Clone)".
 		static GameObject Copy (GameObject original, Transform parent) {
 			Dictionary<Object, Object> map = new Dictionary<Object, Object> ();
 			GameObject copy = Clone (original, parent, map);
+			copy.name += "(Clone)";
 			foreach (KeyValuePair<Object, Object> pair in map) {
 				if (!(pair.Key is Component) || pair.Key is Transform)
 					continue;

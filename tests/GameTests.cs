@@ -145,9 +145,10 @@ public class GameTests {
 
 	[Fact]
 	public void LevelMenuBackReturnsToCarSelection () {
-		Play ("MasterController Play", "MasterController Select", "MasterController LevelmenuBack");
+		Play ("MasterController Play", "MasterController ChangeCars 1", "MasterController Select", "MasterController LevelmenuBack");
 		Assert.True (Shown ("CarSelection") && Shown ("SelectionScenery") && !Shown ("LevelMenu"));
 		Assert.Equal ("SelectPoint", GameObject.Find ("Car").transform.parent.gameObject.name);
+		Assert.Equal ("Car2", Car ().p1.material.name);
 	}
 
 	[Fact]
@@ -172,15 +173,16 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void DrivingRunsTheFrontMotorAndTurnsTheCarInTheAir () {
+	public void DrivingRunsTheMotorsAndTurnsTheCarInTheAir () {
 		ToLevel (1);
 		carController car = Car ();
 		Play ("ground Tyre1 on", "miniController PressRace 1");
 		Assert.True (car.frontwheel.useMotor);
 		Assert.Equal (-1400f, car.frontwheel.motor.motorSpeed);
+		Assert.Equal (-1400f, car.backwheel.motor.motorSpeed);
 		Assert.Equal (0f, car.GetComponent<Rigidbody2D> ().totalTorque);
 		Play ("miniController PressRace 0");
-		Assert.False (car.frontwheel.useMotor);
+		Assert.False (car.frontwheel.useMotor || car.backwheel.useMotor);
 		Play ("key Horizontal -1", "key Horizontal 0");
 		Assert.Equal (800f, car.frontwheel.motor.motorSpeed);
 		Play ("ground Tyre1 off", "miniController PressRace -1");
@@ -267,8 +269,9 @@ public class GameTests {
 	[Fact]
 	public void RestartsRespawnTheCarOrReloadTheScene () {
 		ToLevel (2);
-		Play ("push Car 300", "MasterController restart");
+		Play ("push Car 300", "MasterController restart", "MasterController restart");
 		Assert.True (Shown ("Car") && Shown ("Level2"));
+		Assert.Single (Engine.Active (), go => go.tag == "Player");
 		foreach (string restart in new[] { "Car Restart", "miniController Restart", "MasterController Restart" }) {
 			Play (restart);
 			Assert.True (Shown ("MainMenu") && !Shown ("Level2"));
