@@ -46,8 +46,8 @@ public class carController : MonoBehaviour {
 		// saved string must have at least four characters because chars[0] to chars[3] are read
 		// directly.
 		string car = "Car" + (PlayerPrefs.GetInt ("SelectedCar") + 1).ToString();
-		string poster = PlayerPrefs.GetString (car).ToString();
-		char[] chars = poster.ToCharArray ();
+		string cardata = PlayerPrefs.GetString (car);
+		char[] chars = cardata.ToCharArray ();
 		bool access=int.TryParse(chars[0].ToString(),out a);
 		// Levels 1 to 9 and above map speedF from 1400 up to 2050. A 0 or a non-digit keeps the
 		// inspector value.
@@ -75,41 +75,41 @@ public class carController : MonoBehaviour {
 
 		access=int.TryParse(chars[1].ToString(),out a);
 		if (access) {
-			JointSuspension2D suspensionjawbones = wheeljointtyre [0].suspension;
+			JointSuspension2D suspension = wheeljointtyre [0].suspension;
 			// Frequency is level + 2, so level 1 gives 3 on both wheel joints. This needs at least
 			// two WheelJoint2D components here.
-			suspensionjawbones.frequency = a + 2;
-			wheeljointtyre [0].suspension = suspensionjawbones;
+			suspension.frequency = a + 2;
+			wheeljointtyre [0].suspension = suspension;
 
-			JointSuspension2D suspensionjawbones1 = wheeljointtyre [1].suspension;
-			suspensionjawbones1.frequency = a + 2;
-			wheeljointtyre [1].suspension = suspensionjawbones1;
+			JointSuspension2D suspension1 = wheeljointtyre [1].suspension;
+			suspension1.frequency = a + 2;
+			wheeljointtyre [1].suspension = suspension1;
 		}
 		access=int.TryParse(chars[2].ToString(),out a);
 		if (access) {
 			shocksjoint [0].frequency = 10;
-			foreach (FixedJoint2D getfix in Bodyjoints) {
+			foreach (FixedJoint2D bodyjoint in Bodyjoints) {
 				// Higher levels make body joints stiffer and harder to break: breakForce is 250 at
 				// level 1 and 350 from level 9.
-				getfix.frequency = a + 2;
+				bodyjoint.frequency = a + 2;
 				if(a==1)
-					getfix.breakForce=250;
+					bodyjoint.breakForce=250;
 				if(a==2)
-					getfix.breakForce=265;
+					bodyjoint.breakForce=265;
 				if(a==3)
-					getfix.breakForce=280;
+					bodyjoint.breakForce=280;
 				if(a==4)
-					getfix.breakForce=295;
+					bodyjoint.breakForce=295;
 				if(a==5)
-					getfix.breakForce=305;
+					bodyjoint.breakForce=305;
 				if(a==6)
-					getfix.breakForce=320;
+					bodyjoint.breakForce=320;
 				if(a==7)
-					getfix.breakForce=335;
+					bodyjoint.breakForce=335;
 				if(a==8)
-					getfix.breakForce=345;
+					bodyjoint.breakForce=345;
 				if(a>=9)
-					getfix.breakForce=350;
+					bodyjoint.breakForce=350;
 			}
 		}
 		access=int.TryParse(chars[3].ToString(),out a);
