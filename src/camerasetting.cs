@@ -4,7 +4,7 @@ public class camerasetting : MonoBehaviour {
 
 	// Use this for initialization
 	void Awake () {
-		x = true;
+		showbuttons = true;
 		Up.SetActive (false);
 		down.SetActive (false);
 		left.SetActive (false);
@@ -12,27 +12,28 @@ public class camerasetting : MonoBehaviour {
 	
 	}
 	/// <summary>
-	/// Awake sets x true, so the first SetOn call shows the four buttons and the next hides them.
+	/// Awake sets showbuttons true, so the first SetOn call shows the four buttons and the next hides
+	/// them.
 	/// </summary>
-	bool x;
+	bool showbuttons;
 	public GameObject Up, down, left, right;
 	public void SetOn()
 	{
 	
-		if (x ) {
+		if (showbuttons ) {
 			Up.SetActive (true);
 			down.SetActive (true);
 			left.SetActive (true);
 			right.SetActive (true);
 
 		}
-		else if(!x)
+		else if(!showbuttons)
 		{
 			Up.SetActive (false);
 			down.SetActive (false);
 			left.SetActive (false);
 			right.SetActive (false);
 		}
-		x = !x;
+		showbuttons = !showbuttons;
 	}
 }

@@ -13,7 +13,7 @@ public class smoothfollow2d : MonoBehaviour {
 	Vector3 targetPos;
 
 	public float Ortha;
-	bool offsetx, offsetx1, offsety, offsety2;
+	bool offsetx, offsetminusx, offsety, offsetminusy;
 	// Use this for initialization
 	void Start () { 
 		target=GameObject.FindGameObjectWithTag("Player");
@@ -55,7 +55,7 @@ public class smoothfollow2d : MonoBehaviour {
 
 			offset.x = Mathf.MoveTowards (offset.x, 2f, 0.0091f);
 
-		} else if(offsetx1) {
+		} else if(offsetminusx) {
 			
 			offset.x = Mathf.MoveTowards (offset.x, 0f, 0.0091f);
 		}
@@ -63,7 +63,7 @@ public class smoothfollow2d : MonoBehaviour {
 		
 			offset.y = Mathf.MoveTowards (offset.y, 1f, 0.0091f);
 		}
-		else if(offsety2) {
+		else if(offsetminusy) {
 			
 			offset.y = Mathf.MoveTowards (offset.y, 0f, 0.009f);
 		}
@@ -75,7 +75,7 @@ public class smoothfollow2d : MonoBehaviour {
 	public void OffsetMinusx()
 	{
 		
-		offsetx1 = true;
+		offsetminusx = true;
 	}
 	public void Offsety()
 	{
@@ -83,13 +83,13 @@ public class smoothfollow2d : MonoBehaviour {
 	}
 	public void OffsetMinusy()
 	{
-		offsety2 = true;
+		offsetminusy = true;
 	}
 	public void AllButtonoff()
 	{
 		offsetx = false;
-		offsetx1 = false;
+		offsetminusx = false;
 		offsety = false;
-		offsety2 = false;
+		offsetminusy = false;
 	}
 }
