@@ -8,7 +8,7 @@ using Xunit;
 [assembly: CollectionBehavior (DisableTestParallelization = true)]
 
 /// <summary>
-/// The jobs of ../shared/JOBS.md, played on the scene that example/ builds, from a first start.
+/// What a player does, played on the scene that example/ builds, from a first start.
 /// </summary>
 public class GameTests {
 	public GameTests () {
